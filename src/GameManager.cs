@@ -60,6 +60,7 @@ public class GameManager : MonoBehaviour {
 				{
 					ActivePlayers[p].GetComponentInChildren<CharacterMove>().GameOver();
 				}	
+				StartCoroutine(Restart());
 			}
 		}
 		else {

@@ -10,8 +10,8 @@ public class timedLife : MonoBehaviour {
 	}
 	
 	IEnumerator Life () {
-		// Destroys the object three seconds after Start.
-		yield return new WaitForSeconds (3);
+		// Destroys the object Seconds after Start.
+		yield return new WaitForSeconds (Seconds);
 		Destroy(gameObject);
 	}
 }
